@@ -261,9 +261,9 @@ namespace MyNamespace {
       string p1;
       string p2 = DTP.Value.ToString();
       bool f;
-      // Records whether logging was active so that, once the file is cleared, it is left in the
-      // same on or off state.
-      bool closed = logg;
+      // Records whether logging was off so that, once the file is cleared, it is left in the same
+      // on or off state.
+      bool closed = !logg;
       if (!quiet) DoubleSpace();
       if (logg) {
         p1 = "Log file " + logFile + " Closed " + p2;
@@ -286,8 +286,8 @@ namespace MyNamespace {
           outL.WriteLine(Global.title + ", " + Global.version);
           if (Global.system != "") outL.WriteLine("Run on: " + Global.system);
           if (!quiet) WriteLn(); else outL.WriteLine();
-          // Logging was on before the clear, so the fresh file is closed again. When logging was
-          // off, the cleared file stays open and logg is true.
+          // Logging was off before the clear, so the fresh file is closed again. When logging was
+          // on, the cleared file stays open and logg is true.
           if (closed) { outL.Close(); logg = false; }
         }
     }
