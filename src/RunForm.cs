@@ -902,8 +902,7 @@ namespace MyNamespace
       }
       else if (e.KeyCode == Keys.F2)
       {
-        tQuitFlag = false;
-        Close();
+        buttonQuit_Click(sender, e);
       }
       else if (e.KeyCode == Keys.F3)
       {
