@@ -313,7 +313,7 @@ namespace MyNamespace {
       return; }
     public static void WCurDir(string fName) {
       string dir2 = System.IO.Directory.GetCurrentDirectory();
-      if (dir2.Substring(dir2.Length-1) != "\\") dir2 = dir2 + "\\";
+      if (dir2[dir2.Length-1] != Path.DirectorySeparatorChar) dir2 = dir2 + Path.DirectorySeparatorChar;
       // A name with a drive letter is already complete, so only the current folder is shown.
       if (fName.Length > 1 && fName[1] == ':') {
         WriteTLn("Directory name = " + dir2); }

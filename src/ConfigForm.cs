@@ -399,9 +399,9 @@ namespace MyNamespace
             if (openFileDialogConfig.ShowDialog() == DialogResult.OK) 
             {
                 str = openFileDialogConfig.FileName.ToString();
-                // The full name is split at its last backslash. For example, "C:\a\b.log" gives
-                // the path "C:\a" and the file "b.log".
-                int i = str.LastIndexOf("\\");
+                // The full name is split at its last directory separator. For example, "/a/b.log"
+                // gives the path "/a" and the file "b.log".
+                int i = str.LastIndexOf(Path.DirectorySeparatorChar);
                 Common.selectPath = str.Substring(0, i);
                 Common.selectFile = str.Substring(i+1);
                 // The chosen file's folder becomes the current directory, so GetFileNames and the
