@@ -9,7 +9,7 @@ using Xunit;
 // The forms share static state (Global, Common, EasterCS): one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace EasterCS.Tests
+namespace MyNamespace.Tests
 {
   /// <summary>
   /// Starts the program the way Main does (Global, then the startup window) and presses its
@@ -22,9 +22,24 @@ namespace EasterCS.Tests
     /// <summary>The folder the program starts in: the help file lies there.</summary>
     public static readonly string Home = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
 
+    // The window sizes a new process starts with. Each window saves its size when it closes, and
+    // under Mono the Run and Help windows come back wider every time (auto-scaling).
+    static readonly int[] sizes = { RunForm.runWidth, RunForm.runHeight, RunForm.helpWidth, RunForm.helpHeight };
+
+    /// <summary>What a new process starts with: the window sizes and the home folder.</summary>
+    static void NewProcess()
+    {
+      RunForm.runWidth = sizes[0];
+      RunForm.runHeight = sizes[1];
+      RunForm.helpWidth = sizes[2];
+      RunForm.helpHeight = sizes[3];
+      Directory.SetCurrentDirectory(Home);
+    }
+
+    /// <summary>A new start of the program: Global, then the startup window, as Main does.</summary>
     public static StartupForm Startup()
     {
-      Directory.SetCurrentDirectory(Home);
+      NewProcess();
       new Global();
       Global.parmsDone = true;
       StartupForm f = new StartupForm();
@@ -42,7 +57,7 @@ namespace EasterCS.Tests
     /// <summary>Main itself, with its command line.</summary>
     public static void Main(params string[] args)
     {
-      Directory.SetCurrentDirectory(Home);
+      NewProcess();
       typeof(StartupForm).GetMethod("Main", Any).Invoke(null, new object[] { args });
     }
 
