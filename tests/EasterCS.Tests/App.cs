@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using MyNamespace;
 using Xunit;
 
 // The forms share static state (Global, Common, EasterCS): one test at a time.
@@ -88,11 +87,9 @@ namespace MyNamespace.Tests
 
     public static string LastLine { get { return Out.TrimEnd('\n').Split('\n').Last(); } }
 
-    public static string Write(string name, params string[] lines)
+    public static void Write(string name, params string[] lines)
     {
-      string path = Path.Combine(Home, name);
-      File.WriteAllLines(path, lines);
-      return path;
+      File.WriteAllLines(Path.Combine(Home, name), lines);
     }
 
     public static string Read(string name) { return File.ReadAllText(Path.Combine(Home, name)); }

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using MyNamespace;
 using Xunit;
 
 namespace MyNamespace.Tests
@@ -138,6 +137,8 @@ namespace MyNamespace.Tests
       Assert.Contains("Manually aborted before list finished\nTotal years tabulated = ", App.Out);
       Assert.DoesNotContain("Easter Sunday: 5000 ", App.Out);
 
+      // MuInterrupt lets the window's events in at most once every 500 ms.
+      System.Threading.Thread.Sleep(600);
       run.BeginInvoke(new Action(() => App.Click(run, "buttonQuit")));
       Key(Keys.F4);
       Assert.Contains("When **Running**, select Quit twice to quit", App.Out);
@@ -266,17 +267,20 @@ namespace MyNamespace.Tests
     {
       string about = null;
       // The About window is modal: a timer reads and closes it once it is up.
-      Timer t = new Timer { Interval = 50 };
-      t.Tick += (s, e) =>
+      using (Timer t = new Timer { Interval = 50 })
       {
-        AboutForm a = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
-        if (a == null) return;
-        t.Stop();
-        about = a.Text + "\n" + App.Text(a, "labelAbout") + "\n" + App.Text(a, "linkLabelAbout");
-        App.Click(a, "buttonAboutOK");
-      };
-      t.Start();
-      App.Get<MenuItem>(run, "menuItemAbout").PerformClick();
+        t.Tick += (s, e) =>
+        {
+          AboutForm a = Application.OpenForms.OfType<AboutForm>().FirstOrDefault(f => f.Visible);
+          if (a == null) return;
+          t.Stop();
+          about = a.Text + "\n" + App.Text(a, "labelAbout") + "\n" + App.Text(a, "linkLabelAbout");
+          App.Click(a, "buttonAboutOK");
+        };
+        t.Start();
+        App.Get<MenuItem>(run, "menuItemAbout").PerformClick();
+      }
+      Assert.NotNull(about);
       App.InOrder(about, "EasterCS - Easter Sunday Calculator - About",
         "EasterCS: Western and Orthodox Easter Sunday dates", "C# Version 1.0.0.0",
         "http://easter-calc.example/Easter/index.html");
