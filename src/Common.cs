@@ -262,8 +262,9 @@ namespace MyNamespace {
       string p2 = DTP.Value.ToString();
       bool f;
       // Records whether logging was off so that, once the file is cleared, it is left in the same
-      // on or off state.
+      // on or off state. With logging off, the file cleared is the one logging would open next.
       bool closed = !logg;
+      if (closed) logFile = logFileNew;
       if (!quiet) DoubleSpace();
       if (logg) {
         p1 = "Log file " + logFile + " Closed " + p2;

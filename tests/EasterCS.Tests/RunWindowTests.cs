@@ -185,6 +185,19 @@ namespace MyNamespace.Tests
       log = App.Read("EasterCS.log");
       App.InOrder(log, "Log file EasterCS.log Cleared ", "Easter Sunday: 2012 ", "Log file EasterCS.log Closed");
       Assert.DoesNotContain("Easter Sunday: 2011 ", log);
+
+      // Logging has now been turned on and off, as F9 twice leaves it. A box that asks to make
+      // the file ready is cancelled, so the test fails rather than waits.
+      using (Timer t = new Timer { Interval = 1000 })
+      {
+        t.Tick += (s, e) => { t.Stop(); Application.OpenForms.OfType<Form>().Last(f => f.Modal).Close(); };
+        t.Start();
+        App.Click(run, "buttonClearLogFile");
+      }
+      Assert.Equal("Logging Is Off", App.Text(run, "buttonLog"));
+      log = App.Read("EasterCS.log");
+      Assert.StartsWith("Log file EasterCS.log Cleared ", log);
+      Assert.DoesNotContain("Easter Sunday: 2012 ", log);
     }
 
     [Fact]
