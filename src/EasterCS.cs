@@ -1076,9 +1076,9 @@ namespace MyNamespace {
         else if (srecord.Length >= 9 && srecord.Substring(0, 9) == "LOGSCREEN") {
           srecord = srecord.Substring(9);
           srecord = srecord.TrimStart(' ', '(');
-          srecord = srecord.Substring(0, 1);
-          // A first character of "0" turns logging off, and any other character turns it on. It
-          // only toggles when the state actually has to change.
+          if (srecord.Length > 0) srecord = srecord.Substring(0, 1);
+          // A first character of "0" turns logging off, and any other character, or none, turns it
+          // on. It only toggles when the state actually has to change.
           if (srecord == "0" && Common.logg) {
             Common.ToggleLogg();
           } else if (srecord != "0" && !Common.logg) {

@@ -42,12 +42,13 @@ namespace MyNamespace.Tests
     public void CommandFileYearsAreKeptIn1To10000000AndOtherLinesAreIgnored()
     {
       App.Write("rules.EaC", "YEAR = 20000000", "// YEAR = 2000", "YEAR +", "YEAR = 0", "YEAR -",
-        "year = 2001", "STARTYEAR = 1999", "ENDYEAR = 2001", "YEAR = x", "LOGOUT \"my log\"");
+        "year = 2001", "STARTYEAR = 1999", "ENDYEAR = 2001", "YEAR = x", "LOGOUT \"my log\"",
+        "LOGSCREEN", "LOGSCREEN(0)");
       Common.codeFile = "rules.EaC";
       Common.Run();
       App.InOrder(App.Out, " YEAR = 20000000\nEaster Sunday: 10000000 ", " // YEAR = 2000\n YEAR +\nEaster Sunday: 10000000 ",
         " YEAR = 0\nEaster Sunday: 0001 ", " YEAR -\nEaster Sunday: 0001 ", " year = 2001\nEaster Sunday: 2001 ",
-        " YEAR = x\n LOGOUT");
+        " YEAR = x\n LOGOUT", " LOGSCREEN\n", "Log file my.log Opened", " LOGSCREEN(0)\n", "Log file my.log Closed");
       Assert.DoesNotContain("Easter Sunday: 2000 ", App.Out);
       Assert.Equal(1999, EasterCS.startYear);
       Assert.Equal(2001, EasterCS.endYear);
