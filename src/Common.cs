@@ -64,9 +64,9 @@ namespace MyNamespace {
       int l = outB.Text.Length;
       if (l > 0) {
         if (outB.Text.Substring(l-1) != "\n") WriteLn(outB, null);
-        // Length is read again because the first WriteLn may have grown the text; after it the
-        // text is at least two characters long, so Substring cannot fail.
-        if (outB.Text.Substring(outB.Text.Length-2) != "\n\n") 
+        // Length is read again because the first WriteLn may have grown the text; a pane that is
+        // only one newline is too short for Substring and gets its second newline directly.
+        if (outB.Text.Length < 2 || outB.Text.Substring(outB.Text.Length-2) != "\n\n") 
           WriteLn(outB, null); } }
     public static void DoubleSpace() { DoubleSpace(outS); }
     /// <summary>

@@ -88,5 +88,13 @@ namespace MyNamespace.Tests
       Assert.EndsWith("\n" + new string('a', 80) + "\n" + new string('a', 20) + new string('b', 60) + "\n" +
         new string('b', 40) + "\n", App.Out);
     }
+
+    [Fact]
+    public void DoubleSpaceEndsThePaneInOneBlankLine()
+    {
+      Global.runTextOut.Text = "\n";
+      Common.DoubleSpace();
+      Assert.Equal("\n\n", App.Out);
+    }
   }
 }
