@@ -1166,9 +1166,9 @@ namespace MyNamespace
       st = st.TrimStart(' ');
       st = st.TrimStart('0');
 
-      if (st == "") st = "0";
-
       textBoxYear.Text = st;
+
+      if (st == "") st = "0";
 
       if (Global.IsInt32(st))
       {
@@ -1207,9 +1207,9 @@ namespace MyNamespace
       st = st.TrimStart(' ');
       st = st.TrimStart('0');
 
-      if (st == "") st = "0";
-
       textBoxStartYear.Text = st;
+
+      if (st == "") st = "0";
 
       if (Global.IsInt32(st))
       {
@@ -1244,9 +1244,9 @@ namespace MyNamespace
       st = st.TrimStart(' ');
       st = st.TrimStart('0');
 
-      if (st == "") st = "0";
-
       textBoxEndYear.Text = st;
+
+      if (st == "") st = "0";
 
       if (Global.IsInt32(st))
       {

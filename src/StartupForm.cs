@@ -297,11 +297,12 @@ void textBoxYear_TextChanged(object sender, System.EventArgs e)
   // Remove leading 0's.
 
     s = s.TrimStart('0');  
-    // Blank input or all zeros becomes "0", which fails the 1..max check, so an empty box disables
-    // Run instead of failing later in Convert.ToInt32.
-    if (s == "") s = "0";
-
     textBoxYear.Text = s;
+
+    // Blank input or all zeros is checked as "0", which fails the 1..max check, so an empty box
+    // disables Run instead of failing later in Convert.ToInt32. The box itself is left empty, so
+    // the digits typed next make the year.
+    if (s == "") s = "0";
 
   if (Global.IsInt32(s))
   {
@@ -342,9 +343,9 @@ void textBoxStartYear_TextChanged(object sender, System.EventArgs e)
   // Remove leading 0's.
 
     s = s.TrimStart('0');  
-    if (s == "") s = "0";
-
     textBoxStartYear.Text = s;
+
+    if (s == "") s = "0";
 
   if (Global.IsInt32(s))
   {
@@ -383,9 +384,9 @@ void textBoxEndYear_TextChanged(object sender, System.EventArgs e)
   // Remove leading 0's.
 
     s = s.TrimStart('0');  
-    if (s == "") s = "0";
-
     textBoxEndYear.Text = s;
+
+    if (s == "") s = "0";
 
   if (Global.IsInt32(s))
   {

@@ -48,6 +48,10 @@ namespace MyNamespace.Tests
       Key(Keys.F8);
       Assert.Equal("2000", year.Text);
       Assert.StartsWith("Easter Sunday: 2000 ", App.LastLine);
+      year.Text = "";
+      foreach (char c in "2001") year.SelectedText = c.ToString();
+      Key(Keys.F8);
+      Assert.StartsWith("Easter Sunday: 2001 ", App.LastLine);
     }
 
     [Fact]

@@ -44,6 +44,10 @@ namespace MyNamespace.Tests
         t.Text = "10000000";
         Assert.True(run.Enabled, box);
         Assert.True(t.Font.Bold, box);
+        // A cleared box stays empty, so the year typed next is the year it holds.
+        t.Text = "";
+        foreach (char c in "2009") t.SelectedText = c.ToString();
+        Assert.Equal("2009", t.Text);
       }
       f.Dispose();
     }
