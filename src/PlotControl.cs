@@ -206,13 +206,13 @@ namespace MyNamespace
 		float UntranslateX(int x)
 		{
 			float newX=0.0f;
-			newX = (x - this.ClientRectangle.Left + kXAxisIndent) * XTickValue + XOrigin;
+			newX = (float)(x - this.ClientRectangle.Left - kXAxisIndent) * XTickValue / kScreenScale + XOrigin;
 			return newX;
 		}
 		float UntranslateY(int y)
 		{
 			float newY=0.0f;
-			newY = (this.ClientRectangle.Bottom - (y + kYAxisIndent)) * YTickValue + YOrigin;
+			newY = (float)(this.ClientRectangle.Bottom - (y + kYAxisIndent)) * YTickValue / kScreenScale + YOrigin;
 			return newY;
 		}
 
@@ -220,15 +220,13 @@ namespace MyNamespace
 		{
 			set { PointI p = (PointI)m_points[m_nCurrentIndex];
 				p.X =TranslateX(value); }
-			get { return (float)((UntranslateX(((PointI)m_points[m_nCurrentIndex]).X) * 
-				m_fXTickValue) + XOrigin); }
+			get { return UntranslateX(((PointI)m_points[m_nCurrentIndex]).X); }
 		}
 		public float YValue
 		{
 			set { PointI p = (PointI)m_points[m_nCurrentIndex];
 				p.Y =TranslateY(value); }
-			get { return (float)((UntranslateY(((PointI)m_points[m_nCurrentIndex]).Y) * 
-				m_fYTickValue) + YOrigin); }
+			get { return UntranslateY(((PointI)m_points[m_nCurrentIndex]).Y); }
 		}
 		public Point AbsolutePoint
 		{
@@ -303,6 +301,7 @@ namespace MyNamespace
 			CurrentIndex = 0;
 			NumberOfPoints = 0;
 			m_points.Clear(); // delete all the elements
+			m_points.Add(new PointI()); // the entry at index 0, as the constructor adds it
 		}
 
 		public class PointI
@@ -427,9 +426,9 @@ namespace MyNamespace
 				// draw tic marks
 				g.DrawLine(ThePen,
 					this.ClientRectangle.Left + kXAxisIndent - ticWidth, 
-					this.ClientRectangle.Bottom - (yPosition + kYAxisIndent), 
+					yPosition, 
 					this.ClientRectangle.Left + kXAxisIndent + ticWidth, 
-					this.ClientRectangle.Bottom - (yPosition + kYAxisIndent));
+					yPosition);
 				fY += YTickValue;
 			}
 			// clean up memory

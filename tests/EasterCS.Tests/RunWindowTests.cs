@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -246,6 +247,16 @@ namespace MyNamespace.Tests
       PlotControl xy = App.Get<PlotControl>(plot, "PlotControlXY");
       Assert.Contains("Gregorian Calendar, Frequency of Dates of Western Easter 1875 - 2124", xy.LabelX);
       Assert.Equal(37 * 6, xy.NumberOfPoints);
+      // The first point reads back as day 0 and the count of 3/22. The fifth tick mark, a long
+      // one, stands five steps above the x axis.
+      xy.CurrentIndex = 0;
+      Assert.Equal(0f, xy.XValue);
+      Assert.Equal((float)EasterCS.tA3[21], xy.YValue);
+      using (Bitmap b = new Bitmap(xy.Width, xy.Height))
+      {
+        xy.DrawToBitmap(b, xy.ClientRectangle);
+        Assert.Equal(Color.Blue.ToArgb(), b.GetPixel(35, xy.ClientRectangle.Bottom - 35 - 5 * 25).ToArgb());
+      }
       App.Click(plot, "buttonOByJFreq7600");
       Assert.Contains("Julian Calendar, Frequency of Dates of Orthodox Easter 1900 - 9499", xy.LabelX);
       Assert.Equal("1900", App.Text(run, "textBoxStartYear"));
