@@ -78,6 +78,10 @@ namespace MyNamespace
 
     private static bool bEndYear, bStartYear, bYear;
 
+    // SetFonts hands these two to the year boxes, so no font is made for each keystroke.
+    private static Font boldFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold);
+    private static Font regularFont = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular);
+
     public RunForm()
     {
       InitializeComponent();
@@ -1275,19 +1279,19 @@ namespace MyNamespace
     private void SetFonts()
     {
       if (bYear)
-        textBoxYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold);
+        textBoxYear.Font = boldFont;
       else
-        textBoxYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular);
+        textBoxYear.Font = regularFont;
 
       if (bStartYear)
-        textBoxStartYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold);
+        textBoxStartYear.Font = boldFont;
       else
-        textBoxStartYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular);
+        textBoxStartYear.Font = regularFont;
 
       if (bEndYear)
-        textBoxEndYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold);
+        textBoxEndYear.Font = boldFont;
       else
-        textBoxEndYear.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular);
+        textBoxEndYear.Font = regularFont;
     }
 
     private void buttonReset_Click(object sender, EventArgs e)

@@ -25,6 +25,10 @@ public class StartupForm : System.Windows.Forms.Form
 	private static bool bStartYear;
 	private static bool bYear;
 
+	// SetFonts hands these two to the year boxes, so no font is made for each keystroke.
+	private static System.Drawing.Font boldFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+	private static System.Drawing.Font regularFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
+
 	private static int defaultEndYear;
 	private static int defaultStartYear;
 	private static int defaultYear;
@@ -453,19 +457,19 @@ void buttonRunProg()
 void SetFonts()
 {
   if (bYear) 
-    textBoxYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+    textBoxYear.Font = boldFont;
   else   
-    textBoxYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
+    textBoxYear.Font = regularFont;
 
   if (bStartYear) 
-    textBoxStartYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+    textBoxStartYear.Font = boldFont;
   else   
-    textBoxStartYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
+    textBoxStartYear.Font = regularFont;
 
   if (bEndYear) 
-    textBoxEndYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+    textBoxEndYear.Font = boldFont;
   else   
-    textBoxEndYear.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular);
+    textBoxEndYear.Font = regularFont;
 
   // Run is enabled only while all three boxes hold 1..max. Bold text marks a valid box.
   buttonRun.Enabled = bYear && bStartYear && bEndYear;
