@@ -259,11 +259,8 @@ namespace MyNamespace
           {
              AboutForm objAboutForm= new AboutForm();
              objAboutForm.ShowDialog();
-             // The About form is disposed only when it returns Cancel.
-             if(objAboutForm.DialogResult == DialogResult.Cancel )
-             {
-                 objAboutForm.Dispose();
-             }
+             // A closed modal form is not disposed by itself, so it is disposed whatever it returns.
+             objAboutForm.Dispose();
           }
           catch (Exception error)
           {

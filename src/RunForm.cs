@@ -836,10 +836,7 @@ namespace MyNamespace
         AboutForm objAbout;
         objAbout = new AboutForm();
         objAbout.ShowDialog();
-        if (objAbout.DialogResult == DialogResult.Cancel)
-        {
-          objAbout.Dispose();
-        }
+        objAbout.Dispose();
       }
       catch (Exception CallStackException)
       {
