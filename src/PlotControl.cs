@@ -91,6 +91,10 @@ namespace MyNamespace
 				{
 					components.Dispose();
 				}
+				ThePen.Dispose();
+				foreach (Pen pen in m_Pens) if (pen != null) pen.Dispose();
+				GraphFont.Dispose();
+				gpY.Dispose();
 			}
 			base.Dispose( disposing );
 			
@@ -334,7 +338,8 @@ namespace MyNamespace
 			SolidBrush solidBrush = new SolidBrush(Color.Black);
 			Font xFont = new Font("Arial",8F);
 
-			g.DrawString(m_LabelX, GraphFont,Brushes.Blue,new PointF(90, this.ClientRectangle.Bottom-16), new StringFormat());
+			using (StringFormat labelFormat = new StringFormat())
+				g.DrawString(m_LabelX, GraphFont,Brushes.Blue,new PointF(90, this.ClientRectangle.Bottom-16), labelFormat);
 
 			float fX = XOrigin;
 			float fXTemp=0;
@@ -436,6 +441,7 @@ namespace MyNamespace
 			solidBrush.Dispose();
 			greyPen.Dispose();
 			yFont.Dispose();
+			drawFormat.Dispose();
 		}
 
 		/// <summary>
@@ -461,6 +467,7 @@ namespace MyNamespace
 		{
 			if (num < 1 || num > NumberOfPens)
 				return;
+			if (m_Pens[num-1] != null) m_Pens[num-1].Dispose();
 			m_Pens[num-1] = new Pen(aColor,2);
 		}
 
@@ -471,6 +478,7 @@ namespace MyNamespace
 			// The current point count becomes series n's start. Call this before adding that
 			// series' points.
 			m_NextGraphStart[n] = m_nNumberOfPoints;
+			if (m_Pens[n] != null) m_Pens[n].Dispose();
 			m_Pens[n] = new Pen(aColor, width);
 		}
 
