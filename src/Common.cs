@@ -301,8 +301,8 @@ namespace MyNamespace {
       if (i >= 0) fName = fName.Substring(0, i);
       fName = fName.TrimEnd(new char[] {'.'});
       if (fName == "") return;
-      j = fName.IndexOf("\\");
-      // Looks for a dot after the first backslash so that dots in a folder name before it are not
+      j = fName.LastIndexOf("\\");
+      // Looks for a dot after the last backslash so that dots in folder names before it are not
       // taken as an extension. If there is no backslash, j is -1 and the search starts at 0.
       i = fName.IndexOf('.', j+1);
       if (i < 0 && ext != "") fName = fName + "." + ext; 
@@ -536,9 +536,9 @@ namespace MyNamespace {
     public static double TimerF() {
       double v;
       v = Environment.TickCount/1000.0;
-      // TickCount wrapped back, so the base is moved to keep elapsed time increasing. This assumes
-      // a wrap of 2^31 ms, about 24.8 days.
-      if (v < timeP) time0 -= Math.Pow(2, 31)/1000.0;
+      // TickCount wrapped back from its largest to its smallest value, a drop of 2^32 ms, so the
+      // base is moved by that much to keep elapsed time increasing.
+      if (v < timeP) time0 -= Math.Pow(2, 32)/1000.0;
       timeP = v;
       return v - time0;
     }
