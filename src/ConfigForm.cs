@@ -400,9 +400,9 @@ namespace MyNamespace
             {
                 str = openFileDialogConfig.FileName.ToString();
                 // The full name is split at its last directory separator. For example, "/a/b.log"
-                // gives the path "/a" and the file "b.log".
+                // gives the path "/a" and the file "b.log", and "/b.log" the root path "/".
                 int i = str.LastIndexOf(Path.DirectorySeparatorChar);
-                Common.selectPath = str.Substring(0, i);
+                Common.selectPath = Path.GetDirectoryName(str);
                 Common.selectFile = str.Substring(i+1);
                 // The chosen file's folder becomes the current directory, so GetFileNames and the
                 // "File path" label both follow it.
