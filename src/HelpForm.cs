@@ -348,10 +348,10 @@ namespace MyNamespace {
             new StringFormat());
           count++;
       }
-      // str is non-null only when the loop stopped on the line limit, so another page follows. At
-      // the end the reader is rebuilt so a later print or a second preview render starts from the
-      // first line.
-      if(str != null) ev.HasMorePages = true;
+      // str is non-null only when the loop stopped on the line limit; another page follows when
+      // lines are still unread. At the end the reader is rebuilt so a later print or a second
+      // preview render starts from the first line.
+      if(str != null && stringReader.Peek() >= 0) ev.HasMorePages = true;
       else {
         ev.HasMorePages = false;
         string s = helpTextOut.Text;
@@ -485,9 +485,9 @@ namespace MyNamespace {
       if(findSize == 0) return;
       int textSize = helpTextOut.Text.Length;
       int selStart = helpTextOut.SelectionStart;
-      // Searching up to selStart-1 keeps a match that begins at the caret out of the backward
-      // pass. A caret at 0 or 1 gives searchEnd 0, which skips straight to the wrap pass.
-      int searchEnd = Math.Max(selStart - 1, 0);
+      // Searching up to selStart keeps a match that begins at the caret out of the backward pass,
+      // and still finds one that ends at the caret. A caret at 0 skips straight to the wrap pass.
+      int searchEnd = Math.Max(selStart, 0);
       if(searchEnd > 0) {
         pos = FindMyTextUp(findSt, 0, searchEnd);
       }
