@@ -487,7 +487,7 @@ namespace MyNamespace {
       int selStart = helpTextOut.SelectionStart;
       // Searching up to selStart keeps a match that begins at the caret out of the backward pass,
       // and still finds one that ends at the caret. A caret at 0 skips straight to the wrap pass.
-      int searchEnd = Math.Max(selStart, 0);
+      int searchEnd = selStart;
       if(searchEnd > 0) {
         pos = FindMyTextUp(findSt, 0, searchEnd);
       }
