@@ -31,15 +31,15 @@ namespace MyNamespace {
     /// </summary>
     public static bool IsInt32 (string sInt32) {
       try {
-        int i = int.Parse(sInt32);
+        int.Parse(sInt32);
         return true;
       } catch {
         return false;
       }
     }
-    public static bool IsDouble (string sInt32) {
+    public static bool IsDouble (string sDouble) {
       try {
-        double d = double.Parse(sInt32);
+        double.Parse(sDouble);
         return true;
       } catch {
         return false;
@@ -120,10 +120,6 @@ namespace MyNamespace {
       }
       Version AssemblyVersion = 
         Assembly.GetExecutingAssembly().GetName().Version;
-      int ma = AssemblyVersion.Major;
-      int mi = AssemblyVersion.Minor;
-      int b = AssemblyVersion.Build;
-      int r = AssemblyVersion.Revision;
       version = "C# "+ "Version " + AssemblyVersion.ToString();
       name1 = product;
       name2 = description;
@@ -132,7 +128,7 @@ namespace MyNamespace {
       // The short program name used in messages is the first word of the assembly title. If no
       // title attribute is set, title is null and this line throws.
       string[] split = title.Split(new Char [] {' '});
-      pName = split[0].ToString();    }
+      pName = split[0];    }
     public static void Prn(string st) { runTextOut.AppendText(st); }
     public static void PLn(string st) { Prn(st + "\n"); }
   }
