@@ -279,13 +279,13 @@ namespace MyNamespace {
       int jD, jM, dm, ds, lo, hi;
       // Running total of the counts actually printed. If the listing is aborted, it can be lower
       // than tc.
-      int FireRedL = 0;
+      int t = 0;
       int m;
 
       if (Common.running) return;
       Global.objRunForm.SetRunning();
       Common.abortCalc = false;
-      FireRedL = 0;
+      t = 0;
       tc = endYear - startYear + 1;
       label = "Gregorian Calendar, Frequency of Dates of Western Easter " + startYear + " - " + endYear;
       Common.WriteDLn(label);
@@ -366,7 +366,7 @@ namespace MyNamespace {
           tos = Format(tA3[a], os);
           Common.Write("Easter Sunday: " + tB + "/" + a + "  " + tos);
           Common.WriteLn(" Times in " + tc + " Years, " + pt + " %");
-          FireRedL += tA3[a];
+          t += tA3[a];
           Common.MuInterrupt();
           if (Common.abortCalc) break;
         }
@@ -382,7 +382,7 @@ namespace MyNamespace {
           tos = Format(tA4[a], os);
           Common.Write("Easter Sunday: " + tB + "/" + Format(a, 2) + "  " + tos);
           Common.WriteLn(" Times in " + tc + " Years, " + pt + " %");
-          FireRedL += tA4[a];
+          t += tA4[a];
         }
       }
       if (Common.abortCalc) {
@@ -390,14 +390,14 @@ namespace MyNamespace {
         // label is cleared after an abort so it never names a table that was not finished.
         label = "";
       }
-      Common.WriteLn2("Total years tabulated = " + FireRedL);
+      Common.WriteLn2("Total years tabulated = " + t);
       Common.abortCalc = false;
       Global.objRunForm.SetNotRunning();
     }
 
     // OBYGDATE - Orthodox Easter by Gregorian date
     public static void OByGDate() {
-      int a, t, Jday, jMond, oG, oGM, mm, dm, os, ds;
+      int a, t, jDay, jMonth, oG, oGM, mm, dm, os, ds;
       int[] N3 = new int[32];
       int[] N4 = new int[32];
       int[] N5 = new int[33];
@@ -420,7 +420,7 @@ namespace MyNamespace {
       }
       t = 0;
       for (a = startYear; a <= endYear; a++) {
-        EasterO(out Jday, out jMond, out oG, out oGM, a);
+        EasterO(out jDay, out jMonth, out oG, out oGM, a);
         if (oGM == 3) {
           N3[oG]++;
           N3a[oG, N3[oG]] = a;
@@ -518,9 +518,9 @@ namespace MyNamespace {
         }
       }
       if (mm == 3) {
-        jMond = 31;
-        if (os == 3) jMond = ds;
-        for (a = dm; a <= jMond; a++) {
+        jMonth = 31;
+        if (os == 3) jMonth = ds;
+        for (a = dm; a <= jMonth; a++) {
           Common.Write(" 3/" + a + "  ");
           if (N3[a] == 0) Common.Write(" none");
           for (oG = 1; oG <= N3[a]; oG++) {
@@ -535,11 +535,11 @@ namespace MyNamespace {
       // April is printed whenever the range starts no later than April and ends no earlier than
       // April. It runs from 1 (or dm) to 30 (or ds).
       if (mm <= 4 && os >= 4) {
-        Jday = 1;
-        jMond = 30;
-        if (mm == 4) Jday = dm;
-        if (os == 4) jMond = ds;
-        for (a = Jday; a <= jMond; a++) {
+        jDay = 1;
+        jMonth = 30;
+        if (mm == 4) jDay = dm;
+        if (os == 4) jMonth = ds;
+        for (a = jDay; a <= jMonth; a++) {
           if (Common.abortCalc) break;
           ans = "";
           if (a < 10) ans = " ";
@@ -554,9 +554,9 @@ namespace MyNamespace {
         }
       }
       if (os == 5) {
-        Jday = 1;
-        if (mm == 5) Jday = dm;
-        for (a = Jday; a <= ds; a++) {
+        jDay = 1;
+        if (mm == 5) jDay = dm;
+        for (a = jDay; a <= ds; a++) {
           if (Common.abortCalc) break;
           if (a > 31) Common.Write(" >May  ");
           else {
@@ -585,7 +585,7 @@ namespace MyNamespace {
       int[] N3 = new int[32];
       int[] N4 = new int[32];
       int[] N5 = new int[33];
-      int a, Jday, jMond, oG, oGM, mm, tB, tc, dm, ds;
+      int a, jDay, jMonth, oG, oGM, mm, tB, tc, dm, ds;
       float pt;
       string tos;
       int os;
@@ -604,7 +604,7 @@ namespace MyNamespace {
       Common.WriteDLn("Gregorian Calendar, Frequency of Dates of Orthodox Easter " + startYear + " - " + endYear);
       int t = 0;
       for (a = startYear; a <= endYear; a++) {
-        EasterO(out Jday, out jMond, out oG, out oGM, a);
+        EasterO(out jDay, out jMonth, out oG, out oGM, a);
         if (oGM == 3) {
           N3[oG]++;
           t++;
@@ -699,9 +699,9 @@ namespace MyNamespace {
       oG = tos.Length;
       tB = 3;
       if (mm == 3) {
-        Jday = 31;
-        if (os == 3) Jday = ds;
-        for (a = dm; a <= Jday; a++) {
+        jDay = 31;
+        if (os == 3) jDay = ds;
+        for (a = dm; a <= jDay; a++) {
           pt = 100f * N3[a] / tc;
           tos = Format(N3[a], oG);
           Common.Write("Easter Sunday: " + tB + "/" + a + "  " + tos);
@@ -712,11 +712,11 @@ namespace MyNamespace {
       }
       tB = 4;
       if (mm <= 4 && os >= 4) {
-        Jday = 1;
-        jMond = 30;
-        if (mm == 4) Jday = dm;
-        if (os == 4) jMond = ds;
-        for (a = Jday; a <= jMond; a++) {
+        jDay = 1;
+        jMonth = 30;
+        if (mm == 4) jDay = dm;
+        if (os == 4) jMonth = ds;
+        for (a = jDay; a <= jMonth; a++) {
           Common.MuInterrupt();
           if (Common.abortCalc) break;
           pt = 100f * N4[a] / tc;
@@ -727,9 +727,9 @@ namespace MyNamespace {
       }
       tB = 5;
       if (os == 5) {
-        Jday = 1;
-        if (mm == 5) Jday = dm;
-        for (a = Jday; a <= ds; a++) {
+        jDay = 1;
+        if (mm == 5) jDay = dm;
+        for (a = jDay; a <= ds; a++) {
           Common.MuInterrupt();
           if (Common.abortCalc) break;
           pt = 100f * N5[a] / tc;
@@ -750,7 +750,7 @@ namespace MyNamespace {
     public static void OByJDate() {
       int[] N3 = new int[100];
       int[] N4 = new int[100];
-      int a, t, Jday, jMond, oG, oGM, dm, ds, mm, os;
+      int a, t, jDay, jMonth, oG, oGM, dm, ds, mm, os;
       int[,] N3a = new int[32, 376000];
       // April rows only go up to index 25, so a Julian April Easter day is taken to be at most 25.
       int[,] N4a = new int[26, 376000];
@@ -767,13 +767,13 @@ namespace MyNamespace {
       }
       t = 0;
       for (a = startYear; a <= endYear; a++) {
-        EasterO(out Jday, out jMond, out oG, out oGM, a);
-        if (jMond == 3) {
-          N3[Jday]++;
-          N3a[Jday, N3[Jday]] = a;
+        EasterO(out jDay, out jMonth, out oG, out oGM, a);
+        if (jMonth == 3) {
+          N3[jDay]++;
+          N3a[jDay, N3[jDay]] = a;
         } else {
-          N4[Jday]++;
-          N4a[Jday, N4[Jday]] = a;
+          N4[jDay]++;
+          N4a[jDay, N4[jDay]] = a;
         }
         // Every year is counted, so t always equals the number of years in the range.
         t++;
@@ -825,13 +825,13 @@ namespace MyNamespace {
         ds = 1;
       }
       if (mm == 3) {
-        jMond = 31;
-        if (os == 3) jMond = ds;
-        for (Jday = dm; Jday <= jMond; Jday++) {
-          Common.Write(" 3/" + Jday + "  ");
-          if (N3[Jday] == 0) Common.Write(" none");
-          for (oG = 1; oG <= N3[Jday]; oG++) {
-            Common.Write(" " + String.Format("{0:0000}", N3a[Jday, oG]));
+        jMonth = 31;
+        if (os == 3) jMonth = ds;
+        for (jDay = dm; jDay <= jMonth; jDay++) {
+          Common.Write(" 3/" + jDay + "  ");
+          if (N3[jDay] == 0) Common.Write(" none");
+          for (oG = 1; oG <= N3[jDay]; oG++) {
+            Common.Write(" " + String.Format("{0:0000}", N3a[jDay, oG]));
             Common.MuInterrupt();
             if (Common.abortCalc) break;
           }
@@ -840,9 +840,9 @@ namespace MyNamespace {
         }
       }
       if (os == 4) {
-        Jday = 1;
-        if (mm == 4) Jday = dm;
-        for (a = Jday; a <= ds; a++) {
+        jDay = 1;
+        if (mm == 4) jDay = dm;
+        for (a = jDay; a <= ds; a++) {
           if (Common.abortCalc) break;
           ans = "";
           if (a < 10) ans = " ";
@@ -864,7 +864,7 @@ namespace MyNamespace {
 
     // OBYJFREQ - Orthodox Easter frequencies, Julian dates
     public static void OByJFreq() {
-      int a, Jday, jMond, oG, oGM, tB, tc, dm, ds;
+      int a, jDay, jMonth, oG, oGM, tB, tc, dm, ds;
       float pt;
       string tos;
       int os;
@@ -881,11 +881,11 @@ namespace MyNamespace {
       }
       int t = 0;
       for (a = startYear; a <= endYear; a++) {
-        EasterO(out Jday, out jMond, out oG, out oGM, a);
-        if (jMond == 3) {
-          tA3[Jday]++;
+        EasterO(out jDay, out jMonth, out oG, out oGM, a);
+        if (jMonth == 3) {
+          tA3[jDay]++;
         } else {
-          tA4[Jday]++;
+          tA4[jDay]++;
         }
         t++;
       }
@@ -945,9 +945,9 @@ namespace MyNamespace {
       oG = tos.Length;
       tB = 3;
       if (mm == 3) {
-        Jday = 31;
-        if (os == 3) Jday = ds;
-        for (a = dm; a <= Jday; a++) {
+        jDay = 31;
+        if (os == 3) jDay = ds;
+        for (a = dm; a <= jDay; a++) {
           pt = 100f * tA3[a] / tc;
           tos = Format(tA3[a], oG);
           Common.Write("Easter Sunday: " + tB + "/" + a + "  " + tos);
@@ -958,9 +958,9 @@ namespace MyNamespace {
       }
       tB = 4;
       if (os == 4) {
-        Jday = 1;
-        if (mm == 4) Jday = dm;
-        for (a = Jday; a <= ds; a++) {
+        jDay = 1;
+        if (mm == 4) jDay = dm;
+        for (a = jDay; a <= ds; a++) {
           Common.MuInterrupt();
           if (Common.abortCalc) break;
           pt = 100f * tA4[a] / tc;
@@ -1039,7 +1039,7 @@ namespace MyNamespace {
             srecord = GetField(srecord);
             // A value that does not parse leaves currYear unchanged and shows nothing.
             if (Global.IsInt32(srecord)) {
-              currYear = 0 + System.Convert.ToInt32(srecord.Substring(0));
+              currYear = System.Convert.ToInt32(srecord);
               FixCurrYear();
               DisplayOneYear(currYear);
             }
@@ -1060,12 +1060,12 @@ namespace MyNamespace {
           srecord = GetField(srecord);
           // startYear and endYear are not clamped or ordered here. The range commands loop over
           // whatever values are set.
-          if (Global.IsInt32(srecord)) startYear = 0 + System.Convert.ToInt32(srecord.Substring(0));
+          if (Global.IsInt32(srecord)) startYear = System.Convert.ToInt32(srecord);
         } else if (srecord.Length >= 7 && srecord.Substring(0, 7) == "ENDYEAR") {
           srecord = srecord.Substring(7);
           srecord = srecord.TrimStart('=', ' ');
           srecord = GetField(srecord);
-          if (Global.IsInt32(srecord)) endYear = 0 + System.Convert.ToInt32(srecord.Substring(0));
+          if (Global.IsInt32(srecord)) endYear = System.Convert.ToInt32(srecord);
         } else if (srecord.Length >= 8 && srecord.Substring(0, 8) == "WOBYYEAR") WOByYear();
         else if (srecord.Length >= 7 && srecord.Substring(0, 7) == "WBYDATE") WByDate();
         else if (srecord.Length >= 5 && srecord.Substring(0, 5) == "WFREQ") WFreq();
