@@ -75,17 +75,17 @@ namespace MyNamespace {
     /// </summary>
     public static bool OpenRead(out StreamReader inF, string fName, 
       out string dir) {
-      string stEx, stEx2 = "", CaseName;
-      CaseName = Environment.CurrentDirectory.ToString();
+      string stEx, stEx2 = "", curDir;
+      curDir = Environment.CurrentDirectory;
       if (!quiet) DoubleSpace();
-      dir = CaseName;
+      dir = curDir;
       inF = null;
       if (OpenReadFile(out inF, fName, out stEx)) {
         if (!quiet) {
           WriteDLn("File " + fName + " opened for reading");
           WCurDir(fName); }
         return true; }
-      if (CaseName != homeDir) {
+      if (curDir != homeDir) {
         dir = homeDir;
         Directory.SetCurrentDirectory(homeDir);
         if (OpenReadFile(out inF, fName, out stEx2)) {
@@ -93,15 +93,15 @@ namespace MyNamespace {
             WriteLn("File " + fName + " opened for reading");
             WCurDir(fName); }
           // The stream is already open, so going back to the caller's folder does not affect it.
-          Directory.SetCurrentDirectory(CaseName);
+          Directory.SetCurrentDirectory(curDir);
           return true; }
-        Directory.SetCurrentDirectory(CaseName); }
+        Directory.SetCurrentDirectory(curDir); }
       dir = "";
       WriteLn("Cannot open file " + fName + " for input");
-      WriteTLn("Not in current directory " + CaseName);
+      WriteTLn("Not in current directory " + curDir);
       // Both failure messages are reported so the user can see why each location failed.
       ReportError("OpenRead", stEx);
-      if (CaseName != homeDir) {
+      if (curDir != homeDir) {
         WriteTLn("Not in home directory " + homeDir);
         ReportError("OpenRead", stEx2); }
       return false; }
@@ -113,7 +113,7 @@ namespace MyNamespace {
         inF = new StreamReader(fName);
         return true; }
       catch (Exception e) {
-        stEx = e.Message.ToString();
+        stEx = e.Message;
         return false; } }
     public static bool OpenWrite(out StreamWriter outF, string fName) {
       outF = null;
@@ -190,7 +190,7 @@ namespace MyNamespace {
       oldDir = "";
       try {
         if (!quiet) DoubleSpace();
-        oldDir = Environment.CurrentDirectory.ToString();
+        oldDir = Environment.CurrentDirectory;
         // Asking for the current folder counts as no change.
         if (fn == oldDir) fn = "";
         if (fn != "") Directory.SetCurrentDirectory(fn); }
@@ -198,12 +198,12 @@ namespace MyNamespace {
         WriteLn("Path not found!"); }
       finally {
         if ( ! quiet) {
-          if ( Environment.CurrentDirectory.ToString() != oldDir) {
+          if ( Environment.CurrentDirectory != oldDir) {
             WriteTLn("Directory changed to " + 
-              Environment.CurrentDirectory.ToString()); }
+              Environment.CurrentDirectory); }
           else {
             WriteTLn("Directory not changed " +
-              Environment.CurrentDirectory.ToString()); }
+              Environment.CurrentDirectory); }
           WriteTLn("Home directory is " + homeDir); } } }
     /// <summary>
     /// Expects st to start with a delimiter character, which is skipped. Returns the text up to the
@@ -398,7 +398,7 @@ namespace MyNamespace {
         // output.
         if (st[st.Length -1] == '\n') {
           Global.runTextOut.Select(Global.runTextOut.Text.Length, 0);
-          Global. runTextOut.Focus(); }
+          Global.runTextOut.Focus(); }
         if (logg && outB == outS) {
           try {
             outL.Write(st); 
