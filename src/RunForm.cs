@@ -55,7 +55,7 @@ namespace MyNamespace
     private TextBox textBoxEndYear;
     private Label labelYear;
     private Label labelStartYear;
-    private Label labelEndTear;
+    private Label labelEndYear;
     private Button buttonReset;
     private Label labelF8;
     private Label labelF7;
@@ -154,7 +154,7 @@ namespace MyNamespace
       this.textBoxEndYear = new System.Windows.Forms.TextBox();
       this.labelYear = new System.Windows.Forms.Label();
       this.labelStartYear = new System.Windows.Forms.Label();
-      this.labelEndTear = new System.Windows.Forms.Label();
+      this.labelEndYear = new System.Windows.Forms.Label();
       this.buttonReset = new System.Windows.Forms.Button();
       this.labelF8 = new System.Windows.Forms.Label();
       this.labelF7 = new System.Windows.Forms.Label();
@@ -524,13 +524,13 @@ namespace MyNamespace
       this.labelStartYear.TabIndex = 53;
       this.labelStartYear.Text = "Start Year";
       // 
-      // labelEndTear
+      // labelEndYear
       // 
-      this.labelEndTear.Location = new System.Drawing.Point(535, 31);
-      this.labelEndTear.Name = "labelEndTear";
-      this.labelEndTear.Size = new System.Drawing.Size(55, 16);
-      this.labelEndTear.TabIndex = 54;
-      this.labelEndTear.Text = "End Year";
+      this.labelEndYear.Location = new System.Drawing.Point(535, 31);
+      this.labelEndYear.Name = "labelEndYear";
+      this.labelEndYear.Size = new System.Drawing.Size(55, 16);
+      this.labelEndYear.TabIndex = 54;
+      this.labelEndYear.Text = "End Year";
       // 
       // buttonReset
       // 
@@ -648,7 +648,7 @@ namespace MyNamespace
       this.Controls.Add(this.labelF7);
       this.Controls.Add(this.labelF8);
       this.Controls.Add(this.buttonReset);
-      this.Controls.Add(this.labelEndTear);
+      this.Controls.Add(this.labelEndYear);
       this.Controls.Add(this.labelStartYear);
       this.Controls.Add(this.labelYear);
       this.Controls.Add(this.textBoxEndYear);
@@ -684,7 +684,7 @@ namespace MyNamespace
       this.Name = "RunForm";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "<App.Title> - Run";
-      this.Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+      this.Closing += new System.ComponentModel.CancelEventHandler(this.RunForm_Closing);
       this.Resize += new System.EventHandler(this.RunForm_Resize);
       this.ResumeLayout(false);
       this.PerformLayout();
@@ -1003,7 +1003,7 @@ namespace MyNamespace
     /// While a calculation runs, closing only requests an abort and is cancelled, so a second Quit
     /// is needed once the run has stopped.
     /// </summary>
-    private void memberFormClosing(object sender, CancelEventArgs e)
+    private void RunForm_Closing(object sender, CancelEventArgs e)
     {
       if (Common.running)
       {

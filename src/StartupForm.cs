@@ -15,7 +15,7 @@ public class StartupForm : System.Windows.Forms.Form
 	private System.ComponentModel.IContainer components;
 	private System.Windows.Forms.Label labelYear;
 	private System.Windows.Forms.Label labelStartYear;
-	private System.Windows.Forms.Label labelEndTear;
+	private System.Windows.Forms.Label labelEndYear;
 	private System.Windows.Forms.TextBox textBoxYear;
 	private System.Windows.Forms.TextBox textBoxStartYear;
 	private System.Windows.Forms.TextBox textBoxEndYear;
@@ -109,7 +109,7 @@ private void InitializeComponent() {
 	this.timerStartup = new System.Windows.Forms.Timer(components);
 	this.labelYear = new System.Windows.Forms.Label();
 	this.labelStartYear = new System.Windows.Forms.Label();
-	this.labelEndTear = new System.Windows.Forms.Label();
+	this.labelEndYear = new System.Windows.Forms.Label();
 	this.textBoxYear = new System.Windows.Forms.TextBox();
 	this.textBoxStartYear = new System.Windows.Forms.TextBox();
 	this.textBoxEndYear = new System.Windows.Forms.TextBox();
@@ -182,13 +182,13 @@ private void InitializeComponent() {
 	this.labelStartYear.TabIndex = 17;
 	this.labelStartYear.Text = "Start Year";
 	// 
-	// labelEndTear
+	// labelEndYear
 	// 
-	this.labelEndTear.Location = new System.Drawing.Point(544, 271);
-	this.labelEndTear.Name = "labelEndTear";
-	this.labelEndTear.Size = new System.Drawing.Size(55, 16);
-	this.labelEndTear.TabIndex = 18;
-	this.labelEndTear.Text = "End Year";
+	this.labelEndYear.Location = new System.Drawing.Point(544, 271);
+	this.labelEndYear.Name = "labelEndYear";
+	this.labelEndYear.Size = new System.Drawing.Size(55, 16);
+	this.labelEndYear.TabIndex = 18;
+	this.labelEndYear.Text = "End Year";
 	// 
 	// textBoxYear
 	// 
@@ -232,7 +232,7 @@ private void InitializeComponent() {
 																  this.textBoxEndYear,
 																  this.textBoxStartYear,
 																  this.textBoxYear,
-																  this.labelEndTear,
+																  this.labelEndYear,
 																  this.labelStartYear,
 																  this.labelYear,
 																  this.buttonDefault,
@@ -243,7 +243,7 @@ private void InitializeComponent() {
 	this.Name = "StartupForm";
 	this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 	this.Text = "<App.Title> - Startup";
-	this.Closing += new System.ComponentModel.CancelEventHandler(this.memberFormClosing);
+	this.Closing += new System.ComponentModel.CancelEventHandler(this.StartupForm_Closing);
 	this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.buttonRun_KeyDown);
 	this.ResumeLayout(false);
 	this.PerformLayout();
@@ -516,7 +516,7 @@ private void timerStartup_Tick(object sender, System.EventArgs e)
   }
 }
 
-private void memberFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+private void StartupForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 {
 	Dispose(true);
 }
