@@ -517,7 +517,7 @@ namespace MyNamespace {
       SingleSpace();
       WriteT(st, ref tot);
       TimeDel(ref tot);
-      RunForm.FocusBothUs();
+      RunForm.FocusOutputEnd();
       statReq = false;
     }
     public static void MuInterrupt() {

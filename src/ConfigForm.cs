@@ -447,7 +447,7 @@ namespace MyNamespace
                 }
             }
             DisplayLogFile();
-            RunForm.FocusBothUs();
+            RunForm.FocusOutputEnd();
             textBoxLogFile.Focus();
             // This puts the caret at the end so the user can keep typing after the name is filled
             // in.
@@ -599,7 +599,7 @@ namespace MyNamespace
                 }
             }
             DisplayCodeFile();
-            RunForm.FocusBothUs();
+            RunForm.FocusOutputEnd();
             textBoxCodeFile.Focus();
             textBoxCodeFile.SelectionStart = textBoxCodeFile.Text.Length;
         }

@@ -249,7 +249,7 @@ namespace MyNamespace {
 
       HelpFile = Global.pName+"Help.txt";
       ReadHelp();
-      RunForm.FocusBothUs();
+      RunForm.FocusOutputEnd();
       helpTextOut.Select(0, 0);
       helpTextOut.Focus();
     }

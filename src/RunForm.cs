@@ -760,7 +760,7 @@ namespace MyNamespace
       Common.running = false;
     }
 
-    public static void FocusBothUs()
+    public static void FocusOutputEnd()
     {
       Global.runTextOut.Select(Global.runTextOut.Text.Length, 0);
       Global.runTextOut.Focus();
@@ -797,7 +797,7 @@ namespace MyNamespace
     {
       Common.ClearLog();
       SetLogCaption();
-      FocusBothUs();
+      FocusOutputEnd();
     }
 
     private void buttonClearOutput_Click(object sender, EventArgs e)
@@ -808,7 +808,7 @@ namespace MyNamespace
     private void buttonLog_Click(object sender, EventArgs e)
     {
       Common.ToggleLogg();
-      FocusBothUs();
+      FocusOutputEnd();
     }
 
     /// <summary>
