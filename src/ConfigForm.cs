@@ -389,7 +389,7 @@ namespace MyNamespace
 
         private void buttonSelectFile_Click(object sender, System.EventArgs e)
         {
-            string str = System.Environment.CurrentDirectory.ToString();
+            string str = System.Environment.CurrentDirectory;
             openFileDialogConfig.Reset();
             openFileDialogConfig.InitialDirectory = str;
             openFileDialogConfig.Filter = "Log files (*.log)|*.log|Code files (*.EaC)|*.eac|All files(*.*)|*.*";
@@ -398,7 +398,7 @@ namespace MyNamespace
             openFileDialogConfig.Title = Global.title + " - Select a file";
             if (openFileDialogConfig.ShowDialog() == DialogResult.OK) 
             {
-                str = openFileDialogConfig.FileName.ToString();
+                str = openFileDialogConfig.FileName;
                 // The full name is split at its last directory separator. For example, "/a/b.log"
                 // gives the path "/a" and the file "b.log", and "/b.log" the root path "/".
                 int i = str.LastIndexOf(Path.DirectorySeparatorChar);
@@ -541,7 +541,7 @@ namespace MyNamespace
         private void timerConfig_Tick()
         {
             DisplayLog();
-            labelFilePath.Text = ("File path: " + System.Environment.CurrentDirectory.ToString());
+            labelFilePath.Text = ("File path: " + System.Environment.CurrentDirectory);
             labelSelectedFile.Text = ("Selected file: " + Common.selectFile);
             DisplayLogFile();
             DisplayLogName();

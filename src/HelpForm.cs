@@ -368,7 +368,7 @@ namespace MyNamespace {
         printPreviewDialog.FormBorderStyle=FormBorderStyle.Fixed3D;
         printPreviewDialog.ShowDialog();
       } catch ( Exception ex ) {
-        System.Console.WriteLine( ex.Message.ToString() );
+        System.Console.WriteLine( ex.Message );
         Common.ReportError("menuPrintPreview_Click", ex.Message);
       }
     }

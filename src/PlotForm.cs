@@ -265,7 +265,7 @@ namespace MyNamespace
           catch (Exception error)
           {
              // Failures opening the About form are written to the console and otherwise ignored.
-             System.Console.WriteLine(error.Message.ToString());
+             System.Console.WriteLine(error.Message);
           }
         }
         /*-----------------------------------------------------------*/

@@ -720,7 +720,7 @@ namespace MyNamespace
       textBoxEndYear.Text = EasterCS.endYear.ToString();
       textBoxYear.Text = EasterCS.currYear.ToString();
       if (Common.homeDir == null)
-        Common.homeDir = Environment.CurrentDirectory.ToString();
+        Common.homeDir = Environment.CurrentDirectory;
       if (Common.selectPath == null)
         Common.selectPath = Common.homeDir;
       if (Common.selectFile == null)
@@ -838,9 +838,9 @@ namespace MyNamespace
         objAbout.ShowDialog();
         objAbout.Dispose();
       }
-      catch (Exception CallStackException)
+      catch (Exception error)
       {
-        Console.WriteLine(CallStackException.Message.ToString());
+        Console.WriteLine(error.Message);
       }
     }
 
