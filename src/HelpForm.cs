@@ -331,15 +331,15 @@ namespace MyNamespace {
       float linesPerPage = 0;
       float yPos = 0;
       int count = 0;
-      float leftMargin = (float)ev.MarginBounds.Left;
-      float topMargin = (float)ev.MarginBounds.Top;
+      float leftMargin = ev.MarginBounds.Left;
+      float topMargin = ev.MarginBounds.Top;
       string str = null;
       Font fnt = helpTextOut.Font;
       SolidBrush blksb = new SolidBrush(Color.Black);
       // A fractional line count is allowed. The loop compares count against it, so a partial last
       // line still gets drawn if count is below the value.
       linesPerPage = ev.MarginBounds.Height /
-      ( (float)fnt.GetHeight(ev.Graphics));
+      ( fnt.GetHeight(ev.Graphics));
 
       while(count < linesPerPage &&
         ((str = stringReader.ReadLine()) != null)) {

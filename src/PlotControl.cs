@@ -194,7 +194,7 @@ namespace MyNamespace
 			// With XTickValue 1 and XOrigin 0, x = 2 maps to Left + 40 + 50 = Left + 90.
 			int xNew=0;
 			xNew = this.ClientRectangle.Left + kXAxisIndent +
-				(int)((float)x*kScreenScale/XTickValue) - (int)(XOrigin*kScreenScale/XTickValue);
+				(int)(x*kScreenScale/XTickValue) - (int)(XOrigin*kScreenScale/XTickValue);
 			return xNew;
 		}
 		int TranslateY(float y)
@@ -203,7 +203,7 @@ namespace MyNamespace
 			// Y grows upward. With YTickValue 1 and YOrigin 0, y = 2 maps to Bottom - (50 + 35) =
 			// Bottom - 85.
 			yNew = this.ClientRectangle.Bottom -
-				(((int)((float)y*kScreenScale/YTickValue)) +
+				(((int)(y*kScreenScale/YTickValue)) +
 				kYAxisIndent - (int)(YOrigin*kScreenScale/YTickValue));
 			return yNew;
 		}

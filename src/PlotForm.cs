@@ -231,7 +231,6 @@ namespace MyNamespace
           Common.plotUp = true;
 
           screen = Screen.PrimaryScreen;
-          System.Drawing.Size screenSize = new System.Drawing.Size(screen.Bounds.Width,screen.Bounds.Height);
 
           // On first open with no counts yet, the Western counts over the current years are
           // computed.
@@ -276,10 +275,10 @@ namespace MyNamespace
 
         private void PlotIt()
         {
-          float date, freq, yMax, yTick;
+          float date, yMax, yTick;
           int i;
           float calcDate;
-          float range, step;
+          float range;
 
           // An empty label means no counts have been computed yet, so there is nothing to draw.
           if (EasterCS.label == "") return;
@@ -333,9 +332,9 @@ namespace MyNamespace
           + EasterCS.label + " -- y Tick mark = "+ yTick + " -- Max y = " + yMax;
           PlotControlXY.LabelY = "    Frequency --          Number of times Easter         falls on this date";
 
-          float x, y0, y1,dX;
+          float y0, y1,dX;
 
-          dX = (float).1;
+          dX = .1f;
           // Half-height of the small box drawn around each point, scaled to the tallest bar: a
           // yMax of 214287 gives 500, and a yMax of 2000 gives about 4.7.
           y1 = 500*yMax/214287f;
