@@ -20,7 +20,7 @@ namespace MyNamespace {
     private System.Windows.Forms.MainMenu mainMenuHelp;
     private System.Windows.Forms.MenuItem menuExit;
     private System.Windows.Forms.MenuItem menuFile;
-    private System.Windows.Forms.MenuItem menuItem4;
+    private System.Windows.Forms.MenuItem menuSeparator;
     private System.Windows.Forms.MenuItem menuPrint;
     private System.Windows.Forms.MenuItem menuPrintPreview;
     private System.Windows.Forms.MenuItem menuPrintSetup;
@@ -72,7 +72,7 @@ namespace MyNamespace {
       this.menuPrintSetup = new System.Windows.Forms.MenuItem();
       this.menuPrint = new System.Windows.Forms.MenuItem();
       this.menuPrintPreview = new System.Windows.Forms.MenuItem();
-      this.menuItem4 = new System.Windows.Forms.MenuItem();
+      this.menuSeparator = new System.Windows.Forms.MenuItem();
       this.menuExit = new System.Windows.Forms.MenuItem();
       this.richTextOut = new System.Windows.Forms.RichTextBox();
       this.labelTitle = new System.Windows.Forms.Label();
@@ -97,7 +97,7 @@ namespace MyNamespace {
         new System.Windows.Forms.MenuItem[] {this.menuPrintSetup,
         this.menuPrint,
         this.menuPrintPreview,
-        this.menuItem4,
+        this.menuSeparator,
         this.menuExit});
       this.menuFile.Text = "&File";
       // 
@@ -120,10 +120,10 @@ namespace MyNamespace {
       this.menuPrintPreview.Text = "Print Pre&view";
       this.menuPrintPreview.Click += new System.EventHandler(this.menuPrintPreview_Click);
       // 
-      // menuItem4
+      // menuSeparator
       // 
-      this.menuItem4.Index = 3;
-      this.menuItem4.Text = "-";
+      this.menuSeparator.Index = 3;
+      this.menuSeparator.Text = "-";
       // 
       // menuExit
       // 
